@@ -65,6 +65,7 @@ public class BBGameManager : MonoBehaviour {
         // These are read after Awake and restored before every shot.
         mv3CameDefaultLocalPos = _UserCamera.transform.localPosition;
         mv3CameDefaultLocalAngle = _UserCamera.transform.localEulerAngles;
+        LoadMainScreen();
     }
 
     public void SetControllerPos(Vector3 pPos) {
@@ -120,7 +121,7 @@ public class BBGameManager : MonoBehaviour {
     }
 
     private void GameOver() {
-        if (CashPlayModeHandler._Instance._emGamePlayMode == egGamePlayMode.BasketBall) {
+        if (CashPlayModeHandler._Instance._emGamePlayMode == CashPlayModeHandler.GamePlayMode.NormalMode) {
             _MainScreenManager.LoadScreen("GameOverScreen");
         } else {
             // In cash play, a session closed from the background submits 0.
@@ -141,7 +142,7 @@ public class BBGameManager : MonoBehaviour {
     }
 
     public void LoadGamePlayScreen() {
-        if (CashPlayModeHandler._Instance._emGamePlayMode == egGamePlayMode.BasketBall)
+        if (CashPlayModeHandler._Instance._emGamePlayMode == CashPlayModeHandler.GamePlayMode.NormalMode)
         {
             // A missing key reads as 0, which loads the ad screen.
             if(PlayerPrefs.GetInt("RemoveAds") == 1)

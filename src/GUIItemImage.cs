@@ -1,0 +1,6 @@
+/// <summary>
+/// An image of a screen; its GUITexture shows it.
+/// </summary>
+public class GUIItemImage : GUIItem
+{
+}
