@@ -1,0 +1,132 @@
+using System.Linq;
+using GalriRel;
+using UnityEngine;
+using Xunit;
+
+public class EffectsTests : GameTest
+{
+	[Fact]
+	public void TheNetIsPlainTilesCycleTheCameraShakesBackAndSlugfestObjectsGrowThenReset()
+	{
+		Assert.False(Find<InteractiveCloth>("Net").enabled);
+		Assert.Null(Find<ClothRenderer>("Net"));
+		Assert.True(Find<MeshRenderer>("Net").enabled);
+
+		Material sCourt = Find<BBTileManager>("CourtTiles")._Mat;
+		string sTiles = sCourt.mainTexture.name;
+		for (int i = 0; i < 30; i++)
+		{
+			Do("wait 0.1");
+			if (!sTiles.EndsWith(sCourt.mainTexture.name))
+				sTiles += " " + sCourt.mainTexture.name;
+		}
+		Assert.Equal("tile1 tile2 tile3 tile1", sTiles);
+
+		Transform sCamera = Find<Transform>("UserCamera");
+		Vector3 sRest = sCamera.localPosition;
+		sCamera.gameObject.AddComponent<CameraShake>();
+		Do("wait 0.1");
+		Assert.NotEqual(sRest, sCamera.localPosition);
+		Do("wait 0.2");
+		Assert.Equal(sRest, sCamera.localPosition);
+		Assert.Null(Find<CameraShake>("UserCamera"));
+
+		Transform sClick = Find<Transform>("CameraClick"), sParticle = Find<Transform>("Particle");
+		Do("wait 5.5");
+		Assert.Equal(Vector3.one, sClick.localScale);
+		Do("wait 2");
+		Assert.True(sClick.localScale.x > 10f && sParticle.localScale.x > 10f);
+		Do("wait 2");
+		Assert.Equal(Vector3.zero, sClick.localScale);
+		Assert.Equal(Vector3.zero, sParticle.localScale);
+	}
+}
+
+public class FlickHandlerTests : GameTest
+{
+	public FlickHandlerTests() : base(false) { }
+
+	[Fact]
+	public void TheBaseFlickHandlerThrowsOncePerActivation()
+	{
+		FlickHandler sHandler = null;
+		Transform sCamera = null, sBall = null;
+		Host.RegisterScene("Flick", () =>
+		{
+			sCamera = new GameObject("Camera") { tag = "MainCamera" }.transform;
+			sCamera.gameObject.AddComponent<Camera>();
+			sHandler = new GameObject("FlickHandler").AddComponent<FlickHandler>();
+			sHandler._ControlPlaneLayer = 1 << 8;
+			sHandler._ControlPlaneScale = new Vector3(2f, 2f, 1f);
+			sBall = new GameObject("Ball").transform;
+			sBall.gameObject.AddComponent<Collider>().enabled = false;
+			sBall.gameObject.AddComponent<Rigidbody>().isKinematic = true;
+		});
+		Host.Start("Flick");
+		Assert.False(sHandler.enabled);
+
+		sHandler.ActivateUserControl(sBall, sCamera, new Vector3(0f, 3f, 6f));
+		Do("swipe 0.5 0.2 0.5 0.6", "wait 0.1");
+		Rigidbody sBody = sBall.rigidbody;
+		Assert.True(sBody.velocity.magnitude > 1f);
+		Assert.False(sBody.isKinematic);
+		Assert.True(sBall.collider.enabled);
+		Assert.False(sHandler.enabled);
+
+		sBody.velocity = Vector3.zero;
+		Do("swipe 0.5 0.2 0.5 0.6", "wait 0.1");
+		Assert.Equal(Vector3.zero, sBody.velocity);
+	}
+
+	[Fact]
+	public void CorrectionsMoveByTheFactorOfTheGap()
+	{
+		Vector3 sTurned = Maths.VectorCorrection(Vector3.right, Vector3.forward, Vector3.up, 0.5f);
+		Assert.Equal(45f, Vector3.Angle(sTurned, Vector3.right), 3);
+		Assert.Equal(45f, Vector3.Angle(sTurned, Vector3.forward), 3);
+		Assert.Equal(12.5f, Maths.ValueCorrection(10f, 20f, 0.25f));
+		Assert.Equal(17.5f, Maths.ValueCorrection(20f, 10f, 0.25f));
+		Assert.Equal(20f, Maths.ValueCorrection(10f, 20f, 1f));
+	}
+
+	[Fact]
+	public void InclinedPlaneVelocityOnFlatGroundGivesTheRangeFormulaTiltedUp()
+	{
+		Vector3 sVelocity = Projectile.InclinedPlaneVelocity(Vector3.forward, Vector3.right, 0f, 45f, 10f, 9.81f);
+		Assert.Equal(Mathf.Sqrt(10f * 9.81f), sVelocity.magnitude, 3);
+		Assert.Equal(45f, Vector3.Angle(sVelocity, Vector3.forward), 3);
+		Assert.True(sVelocity.y > 0f);
+	}
+}
+
+public class LevelTests : GameTest
+{
+	[Fact]
+	public void ArcsWidenUpToTheEndRadiusAndANewSpotIsNeverTheOneJustLeft()
+	{
+		BBLevelManager sLevels = Find<BBLevelManager>("GameManager");
+		Vector3 sGoal = Find<Transform>("Goal").position;
+		sLevels.Init();
+		foreach (int iRadius in new[] { 5, 7, 9, 9 })
+		{
+			Assert.Equal(5, sLevels.mListV3ControllerPos.Count);
+			Assert.All(sLevels.mListV3ControllerPos, p => Assert.Equal(iRadius, new Vector3(p.x - sGoal.x, 0f, p.z - sGoal.z).magnitude, 3));
+			Assert.All(sLevels.mListV3ControllerPos, p => Assert.True(p.y == 1f && p.z <= sGoal.z + 0.001f));
+			sLevels.LevelUp();
+		}
+
+		sLevels.Init();
+		Vector3 sSpot = sLevels.GetPlayerNewPos;
+		for (int i = 0; i < 4; i++)
+		{
+			sLevels.RemoveCurrentPosAfterGoal();
+			Vector3 sNext = sLevels.GetPlayerNewPos;
+			Assert.NotEqual(sSpot, sNext);
+			sSpot = sNext;
+		}
+		sLevels.RemoveCurrentPosAfterGoal();
+		Assert.Empty(sLevels.mListV3ControllerPos);
+		sSpot = sLevels.GetPlayerNewPos;
+		Assert.Equal(7f, new Vector3(sSpot.x - sGoal.x, 0f, sSpot.z - sGoal.z).magnitude, 3);
+	}
+}
