@@ -78,7 +78,9 @@ public static class Scenes
 		sPoints.AddComponent<GUIText>();
 		sPoints.AddComponent<PointsGUIItemsManager>();
 
-		GameObject[] sScreens = { HomeScreen(), GamePlayScreen("GamePlayScreen"), GamePlayScreen("GamePlayScreenAds"), PauseScreen(), GameOverScreen(), HowToScreen() };
+		Texture2D[] sMusicTextures = Array.ConvertAll(new[] { "music_on", "music_off", "sfx_on", "sfx_off" }, Tex);
+		GameObject[] sScreens = { HomeScreen(sMusicTextures), GamePlayScreen("GamePlayScreen"), GamePlayScreen("GamePlayScreenAds"),
+			PauseScreen(sMusicTextures), GameOverScreen(), HowToScreen() };
 		ScreenManager sMain = new GameObject("MainScreenManager").AddComponent<ScreenManager>();
 		ScreenManager sPopup = new GameObject("PopupScreenManager").AddComponent<ScreenManager>();
 		sMain._ScreenPrefabs = sPopup._ScreenPrefabs = Array.ConvertAll(sScreens, Host.MakePrefab);
@@ -106,10 +108,10 @@ public static class Scenes
 		sLevels._RadiusIncrementFactor = 2;
 	}
 
-	static GameObject HomeScreen()
+	static GameObject HomeScreen(Texture2D[] pMusicTextures)
 	{
 		HomeScreenGUIItemsManager sHome = Screen<HomeScreenGUIItemsManager>("HomeScreen");
-		sHome._MusicTextures = Array.ConvertAll(new[] { "music_on", "music_off", "sfx_on", "sfx_off" }, Tex);
+		sHome._MusicTextures = pMusicTextures;
 		Item<GUIItemButton>(sHome, "ArcadeButton", 0.5f, 0.7f, "arcade");
 		Item<GUIItemButton>(sHome, "ClassicButton", 0.5f, 0.6f, "classic");
 		Item<GUIItemButton>(sHome, "CashPlayButton", 0.5f, 0.5f, "cashplay");
@@ -143,10 +145,10 @@ public static class Scenes
 		return sPlay.gameObject;
 	}
 
-	static GameObject PauseScreen()
+	static GameObject PauseScreen(Texture2D[] pMusicTextures)
 	{
 		PauseGUIItemsManager sPause = Screen<PauseGUIItemsManager>("PauseScreen");
-		sPause._MusicTextures = Array.ConvertAll(new[] { "music_on", "music_off", "sfx_on", "sfx_off" }, Tex);
+		sPause._MusicTextures = pMusicTextures;
 		Item<GUIItemButton>(sPause, "ResumeButton", 0.5f, 0.6f, "resume");
 		Item<GUIItemButton>(sPause, "RestartButton", 0.5f, 0.5f, "restart");
 		Item<GUIItemButton>(sPause, "HomeButton", 0.5f, 0.4f, "home");

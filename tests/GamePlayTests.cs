@@ -73,6 +73,7 @@ public class ScoringTests : GameTest
 		Assert.Equal("X 2", Text("MultiplierValue"));
 		Assert.NotEqual(sSpot, Controller.position);
 		Assert.NotNull(Find<BBFlickItemHandler>("BasketBall"));
+		Assert.Equal(0.9f, Find<Transform>("PauseButton").position.x);
 		Assert.False(Find<Transform>("RingEffect(Clone)").gameObject.activeSelf);
 
 		Goal();
