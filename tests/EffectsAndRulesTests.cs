@@ -90,12 +90,43 @@ public class FlickHandlerTests : GameTest
 	}
 
 	[Fact]
-	public void InclinedPlaneVelocityOnFlatGroundGivesTheRangeFormulaTiltedUp()
+	public void InclinedPlaneVelocityLandsTheBallOnThePlaneAtTheRangeAndLeavesAtTheLaunchAngle()
 	{
-		Vector3 sVelocity = Projectile.InclinedPlaneVelocity(Vector3.forward, Vector3.right, 0f, 45f, 10f, 9.81f);
-		Assert.Equal(Mathf.Sqrt(10f * 9.81f), sVelocity.magnitude, 3);
-		Assert.Equal(45f, Vector3.Angle(sVelocity, Vector3.forward), 3);
-		Assert.True(sVelocity.y > 0f);
+		Vector3 sPlane = new Vector3(0f, Mathf.Sin(20f * Mathf.Deg2Rad), Mathf.Cos(20f * Mathf.Deg2Rad));
+		Vector3 sVelocity = Projectile.InclinedPlaneVelocity(sPlane, Vector3.right, 20f, 30f, 10f, 9.81f);
+		Assert.Equal(30f, Vector3.Angle(sVelocity, sPlane), 3);
+		Assert.True(sVelocity.y > sPlane.y * sVelocity.magnitude);
+		Assert.Equal(0f, sVelocity.x, 5);
+		float sfTime = 10f * sPlane.z / sVelocity.z;
+		Assert.Equal(10f * sPlane.y, sVelocity.y * sfTime - 9.81f / 2f * sfTime * sfTime, 3);
+	}
+}
+
+public class EventTests : GameTest
+{
+	public EventTests() : base(false) { }
+
+	[Fact]
+	public void TriggersChangeTheGameStateOnlyWhenTheEventHasASubscriber()
+	{
+		BBEventManager.PauseTrigger();
+		BBEventManager.GameOverTrigger();
+		BBEventManager.GameStartTrigger();
+		Assert.Equal(egGameState.None, BBEventManager.GameState);
+
+		int siCalls = 0;
+		BBEventManager.GameEvent sCount = () => siCalls++;
+		BBEventManager.GameStart += sCount;
+		BBEventManager.GamePause += sCount;
+		BBEventManager.GameResume += sCount;
+		BBEventManager.GameStartTrigger();
+		Assert.Equal(egGameState.GamePlay, BBEventManager.GameState);
+		BBEventManager.PauseTrigger();
+		BBEventManager.ResumeTrigger();
+		Assert.Equal(egGameState.Pause, BBEventManager.GameState);
+		BBEventManager.GameOverTrigger();
+		Assert.Equal(egGameState.Pause, BBEventManager.GameState);
+		Assert.Equal(3, siCalls);
 	}
 }
 

@@ -68,10 +68,11 @@ public class GameOverTests : GameTest
 		Do("tap ClassicButton", "wait 1");
 		string sOut = string.Empty;
 		for (int i = 0; i < 5; i++)
-			sOut += Do("tap RestartButton", "wait 1") + Miss() + Miss() + Miss() + Do("wait 0.5");
-		Assert.Equal(5, Count(sOut, "platform: Send_Score 2_0"));
+			sOut += Do("tap RestartButton", "wait 1") + (i == 0 ? Goal() : "") + Miss() + Miss() + Miss() + Do("wait 0.5");
+		Assert.Equal(4, Count(sOut, "platform: Send_Score 2_0"));
 		Assert.Equal(1, Count(sOut, "platform: RateApplication"));
 		Assert.True(sOut.IndexOf("platform: RateApplication") > sOut.LastIndexOf("platform: Send_Score"));
+		Assert.Equal(10, PlayerPrefs.GetInt("ClassicHighestScore"));
 		Assert.Equal(0, PlayerPrefs.GetInt("ArcadeHighestScore"));
 	}
 }
