@@ -141,7 +141,7 @@ public class LevelTests : GameTest
 		foreach (int iRadius in new[] { 5, 7, 9, 9 })
 		{
 			Assert.Equal(5, sLevels.mListV3ControllerPos.Count);
-			Assert.All(sLevels.mListV3ControllerPos, p => Assert.Equal(iRadius, new Vector3(p.x - sGoal.x, 0f, p.z - sGoal.z).magnitude, 3));
+			Assert.All(sLevels.mListV3ControllerPos, p => Assert.Equal(iRadius, Across(sGoal, p), 3));
 			Assert.All(sLevels.mListV3ControllerPos, p => Assert.True(p.y == 1f && p.z <= sGoal.z + 0.001f));
 			sLevels.LevelUp();
 		}
@@ -158,6 +158,6 @@ public class LevelTests : GameTest
 		sLevels.RemoveCurrentPosAfterGoal();
 		Assert.Empty(sLevels.mListV3ControllerPos);
 		sSpot = sLevels.GetPlayerNewPos;
-		Assert.Equal(7f, new Vector3(sSpot.x - sGoal.x, 0f, sSpot.z - sGoal.z).magnitude, 3);
+		Assert.Equal(7f, Across(sGoal, sSpot), 3);
 	}
 }

@@ -20,8 +20,7 @@ public class ArcadeTests : GameTest
 		Assert.Equal("X 1", Text("MultiplierValue"));
 		Assert.Equal("59", Text("TimeValue"));
 		Assert.False(Shown("LifeBar1Active"));
-		Vector3 sSpot = Controller.position - Find<Transform>("Goal").position;
-		Assert.Equal(5f, new Vector3(sSpot.x, 0f, sSpot.z).magnitude, 3);
+		Assert.Equal(5f, Across(Find<Transform>("Goal").position, Controller.position), 3);
 		Assert.True(Find<Renderer>("PlayerBall").enabled);
 		Assert.False(Find<Renderer>("BasketBall").enabled);
 	}

@@ -47,6 +47,8 @@ public abstract class GameTest
 	protected static bool Shown(string pItem) { return Find<Transform>(pItem).gameObject.activeInHierarchy; }
 	protected static BBScoreHandler Score { get { return Find<BBScoreHandler>("GameManager"); } }
 	protected static Transform Controller { get { return Find<Transform>("Controller"); } }
+	/// <summary>The distance along the ground, heights aside.</summary>
+	protected static float Across(Vector3 pFrom, Vector3 pTo) { return new Vector3(pTo.x - pFrom.x, 0f, pTo.z - pFrom.z).magnitude; }
 	protected static int Count(string pText, string pPart) { return pText.Split(pPart).Length - 1; }
 
 	protected void StartArcade() { Do("tap ArcadeButton", "wait 1"); }
