@@ -70,7 +70,7 @@ public class BasketBallFlickHandler : FlickHandler {
                 if (Input.GetMouseButtonDown(0)) {
                     mRay = mUserCamera.camera.ScreenPointToRay(Input.mousePosition);
                     if (Physics.Raycast(mRay, out hit, Mathf.Infinity, _ControlPlaneLayer)) {
-                        mv3StartPoint = hit.point;
+                        mv3StartPoint = mv3EndPoint = hit.point;
                         // Hold is entered only when the press hits the control plane.
                         InitInputState(geInputState.Hold);
                     }

@@ -59,10 +59,10 @@ public class FlickHandler : MonoBehaviour {
                 if (Input.GetMouseButtonDown(0)) {
                     mRay = mUserCamera.camera.ScreenPointToRay(Input.mousePosition);
                     if (Physics.Raycast(mRay, out hit, Mathf.Infinity, _ControlPlaneLayer)) {
-                        mv3StartPoint = hit.point;
+                        mv3StartPoint = mv3EndPoint = hit.point;
                     }
                     // Hold is entered even when the press misses the plane, which keeps the
-                    // previous start point.
+                    // previous start and end points.
                     InitInputState(geInputState.Hold);
                 }
                 break;
@@ -114,6 +114,7 @@ public class FlickHandler : MonoBehaviour {
 
     public virtual void ActivateUserControl(Transform pFlickObject, Transform pUserCamera, Vector3 pTargetPos) {
         mFlickObject = pFlickObject;
+        mv3FlickObjPos = pFlickObject.position;
         mv3TargetObjPos = pTargetPos;
         mUserCamera = pUserCamera;
         SetControlPlane();

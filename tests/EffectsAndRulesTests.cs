@@ -65,16 +65,23 @@ public class FlickHandlerTests : GameTest
 		Host.Start("Flick");
 		Assert.False(sHandler.enabled);
 
+		// On level ground the launch speed carries the ball from where it stands to the target.
+		sBall.position = new Vector3(0f, 3f, 2f);
 		sHandler.ActivateUserControl(sBall, sCamera, new Vector3(0f, 3f, 6f));
 		Do("swipe 0.5 0.2 0.5 0.6", "wait 0.1");
 		Rigidbody sBody = sBall.rigidbody;
-		Assert.True(sBody.velocity.magnitude > 1f);
+		Assert.Equal(4f, sBody.velocity.magnitude * sBody.velocity.magnitude * Mathf.Sin(2f * sHandler.mfProjectileAngle * Mathf.Deg2Rad) / 9.81f, 3);
 		Assert.False(sBody.isKinematic);
 		Assert.True(sBall.collider.enabled);
 		Assert.False(sHandler.enabled);
 
 		sBody.velocity = Vector3.zero;
 		Do("swipe 0.5 0.2 0.5 0.6", "wait 0.1");
+		Assert.Equal(Vector3.zero, sBody.velocity);
+
+		// A quick tap after the next activation carries no swipe of its own, so the ball only drops.
+		sHandler.ActivateUserControl(sBall, sCamera, new Vector3(0f, 3f, 6f));
+		QuickTap(0.5f, 0.2f);
 		Assert.Equal(Vector3.zero, sBody.velocity);
 	}
 

@@ -50,6 +50,11 @@ public class ArcadeTests : GameTest
 		Vector3 sCamera = Find<Transform>("UserCamera").position;
 		Do("wait 0.2");
 		Assert.NotEqual(sCamera, Find<Transform>("UserCamera").position);
+
+		// A quick tap on the next ball carries no swipe, so the last throw's end point is not reused.
+		Do("hit Basketcourt", "wait 0.6");
+		QuickTap(0.5f, 0.2f);
+		Assert.DoesNotContain("Shoot", Do("wait 1"));
 	}
 }
 

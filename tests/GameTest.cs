@@ -51,6 +51,16 @@ public abstract class GameTest
 	protected static float Across(Vector3 pFrom, Vector3 pTo) { return new Vector3(pTo.x - pFrom.x, 0f, pTo.z - pFrom.z).magnitude; }
 	protected static int Count(string pText, string pPart) { return pText.Split(pPart).Length - 1; }
 
+	/// <summary>Pressed in one frame and let go in the next, at a point given as fractions of the screen.</summary>
+	protected static void QuickTap(float pfX, float pfY)
+	{
+		Vector3 sPoint = new Vector3(pfX * Screen.width, pfY * Screen.height, 0f);
+		Host.SetPointer(sPoint, true);
+		Host.Frame(1f / 60f);
+		Host.SetPointer(sPoint, false);
+		Host.Frame(1f / 60f);
+	}
+
 	protected void StartArcade() { Do("tap ArcadeButton", "wait 1"); }
 
 	/// <summary>An upward swipe, and the time the shoot animation takes before the ball leaves.</summary>
