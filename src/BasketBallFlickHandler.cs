@@ -47,8 +47,8 @@ public class BasketBallFlickHandler : FlickHandler {
     }
 
     /// <summary>
-    /// Init keeps the component disabled until ActivateUserControl sets Idle. Each call, including
-    /// through OnRestart, subscribes OnPause and OnResume again.
+    /// Init keeps the component disabled until ActivateUserControl sets Idle. OnPause and OnResume
+    /// are subscribed here once; OnRestart only runs Init again.
     /// </summary>
     void Awake() {
         Init();
@@ -166,6 +166,6 @@ public class BasketBallFlickHandler : FlickHandler {
     }
 
     public void OnRestart() {
-        Awake();
+        Init();
     }
 }

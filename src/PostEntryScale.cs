@@ -19,6 +19,13 @@ public class PostEntryScale : PostEntryAnimation {
 		BBEventManager.GamePause += Pause;
 		BBEventManager.GameResume += Resume;
 	}
+
+	// Unsubscribe, so the static events hold no handlers of a destroyed element
+	void OnDestroy()
+	{
+		BBEventManager.GamePause -= Pause;
+		BBEventManager.GameResume -= Resume;
+	}
 	
 	// Prepares the variables for an update and saves the initial scale of the object
 	public override void BeginAnimation()
