@@ -116,13 +116,13 @@ public class BBFlickItemHandler : MonoBehaviour {
         SoundManager.Instance.PlaySFX("Goal_Crowd_Cheer", 1f);
     }
 
-    IEnumerator ToggleRimFlag(float pPime) {
-        yield return new WaitForSeconds(pPime);
+    IEnumerator ToggleRimFlag(float pTime) {
+        yield return new WaitForSeconds(pTime);
         isCollidedWithRim = false;
     }
 
-    IEnumerator ToggleBoardFlag(float pPime) {
-        yield return new WaitForSeconds(pPime);
+    IEnumerator ToggleBoardFlag(float pTime) {
+        yield return new WaitForSeconds(pTime);
         isCollidedWithBoard = false;
     }
 }

@@ -60,7 +60,7 @@ public class BBLevelManager : MonoBehaviour {
                 mV3CurrentPos = mListV3ControllerPos[0];
             }
             else
-                mV3CurrentPos = OthesPosList(mListV3ControllerPos, mV3CurrentPos)[Random.Range(0, iPosCount-1)];
+                mV3CurrentPos = OtherPosList(mListV3ControllerPos, mV3CurrentPos)[Random.Range(0, iPosCount-1)];
 
             return mV3CurrentPos;
         }
@@ -72,7 +72,7 @@ public class BBLevelManager : MonoBehaviour {
             mListV3ControllerPos.Remove(mV3CurrentPos);
     }
 
-    public List<Vector3> OthesPosList(List<Vector3> pPosList, Vector3 pCurrentPos) {
+    public List<Vector3> OtherPosList(List<Vector3> pPosList, Vector3 pCurrentPos) {
         List<Vector3> myList = new List<Vector3>();
 
         foreach (Vector3 sv3Temp in pPosList) {

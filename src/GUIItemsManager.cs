@@ -5,7 +5,7 @@ using UnityEngine;
 /// <summary>
 /// Base of every screen. Init starts the entry: the items' MenuItemEntryAnim move them to their end
 /// points, then the screen is Settled and OnEntryAnimationCompleted runs. Setting State to Exiting
-/// does the same with the MenuItemExitAnim, then OnExitAnimationCompleted, OnAmimationComplete and
+/// does the same with the MenuItemExitAnim, then OnExitAnimationCompleted, OnAnimationComplete and
 /// onExitCompleteCallBack run. Both end in a later frame, so callers set the callback after.
 /// Only a Settled screen whose ScreenManager takes input reacts to taps and the back key.
 /// </summary>
@@ -70,7 +70,7 @@ public class GUIItemsManager : MonoBehaviour
 		else
 		{
 			OnExitAnimationCompleted();
-			OnAmimationComplete();
+			OnAnimationComplete();
 			if (onExitCompleteCallBack != null)
 				onExitCompleteCallBack();
 		}
@@ -110,7 +110,7 @@ public class GUIItemsManager : MonoBehaviour
 	{
 	}
 
-	public virtual void OnAmimationComplete()
+	public virtual void OnAnimationComplete()
 	{
 	}
 

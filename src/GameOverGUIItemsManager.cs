@@ -68,7 +68,7 @@ public class GameOverGUIItemsManager : GUIItemsManager {
 		_screenManager.LoadScreen("HomeScreen");		
 	}
 	
-	public override void OnAmimationComplete ()
+	public override void OnAnimationComplete ()
 	{
 		ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Show_FullScreen_Ads,"3", null);		
 	}

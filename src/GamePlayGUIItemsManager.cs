@@ -36,7 +36,7 @@ public class GamePlayGUIItemsManager : GUIItemsManager
 
     int miLifeDecreaseCount;
 
-    bool mbIsPauseDiabled = false;
+    bool mbIsPauseDisabled = false;
 
     /// <summary>
     /// Always holds the most recently woken overlay.
@@ -97,12 +97,12 @@ public class GamePlayGUIItemsManager : GUIItemsManager
         if (mbIsArcadeMode)
         {
             // The cast truncates, so 10.9 seconds shows "10" and already gets the yellow texture.
-            int piSessionTime = (int)mScoreHandler.SessionTime;            
-            _TimeValue.guiText.text = piSessionTime + string.Empty;
+            int iSessionTime = (int)mScoreHandler.SessionTime;            
+            _TimeValue.guiText.text = iSessionTime + string.Empty;
             // Above 10 is green, 6 to 10 is yellow, and 5 or less is red.
-            if (piSessionTime > 10)
+            if (iSessionTime > 10)
                 _TimerBG.guiTexture.texture = _GreenTimerTexture;
-            else if (piSessionTime > 5)
+            else if (iSessionTime > 5)
                 _TimerBG.guiTexture.texture = _YellowTimerTexture;
             else
                 _TimerBG.guiTexture.texture = _RedTimerTexture;
@@ -119,7 +119,7 @@ public class GamePlayGUIItemsManager : GUIItemsManager
     public override void OnBackButton()
     {
         // Set through ResetPauseBtn(true). While it is set, the back button does nothing.
-        if (mbIsPauseDiabled)
+        if (mbIsPauseDisabled)
             return;
         SoundManager.Instance.PlaySFX("Click", 1f);
         BBGameManager.Instance.LoadPauseScreen();
@@ -210,7 +210,7 @@ public class GamePlayGUIItemsManager : GUIItemsManager
     /// </summary>
     public void ResetPauseBtn(bool reset)
     {
-        mbIsPauseDiabled = reset;
+        mbIsPauseDisabled = reset;
 
         if (PauseBtn == null)
             return;

@@ -15,7 +15,7 @@ public class LoadingScreenGUIItemsManager : GUIItemsManager {
         State = eGUI_ITEMS_MANAGER_STATE.Exiting;
         // The screen starts leaving as soon as it has entered. The level loads when the exit
         // completes, and this callback removes the object 0.2 s later.
-        onExitCompleteCallBack = new actionComplete(OnDestroy);
+        onExitCompleteCallBack = new actionComplete(SelfDestroy);
         
     }
 
@@ -24,7 +24,7 @@ public class LoadingScreenGUIItemsManager : GUIItemsManager {
         Application.LoadLevel("GamePlay");        
     }
 	
-	void OnDestroy()
+	void SelfDestroy()
 	{
 		Destroy(this.gameObject,0.2f);
 	}

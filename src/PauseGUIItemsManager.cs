@@ -163,7 +163,7 @@ public class PauseGUIItemsManager : GUIItemsManager
         
     }
 
-    public override void OnAmimationComplete()
+    public override void OnAnimationComplete()
     {
         // The full-screen ad id here is "2", while the game-over screen uses "3".
         if(!mResume)

@@ -8,7 +8,7 @@ public class PostEntryScale : PostEntryAnimation {
 
 	private Vector3 _Scale = new Vector3( 0, 0, 0 );
 	private Vector3 _CurrentScale = new Vector3( 0, 0, 0 );
-	private bool mIsPased;
+	private bool mIsPaused;
 	
 	public AnimationCurve _Curve; // Curve to animate the UI element by
 	
@@ -67,7 +67,7 @@ public class PostEntryScale : PostEntryAnimation {
 	{
 		// Do we have the animation activated
 		// we don't need to worry about manually disabling the accessibility of this script as Unity handles it automatically.
-		if ( mAnimationActive && !mIsPased )
+		if ( mAnimationActive && !mIsPaused )
 		{
 			// are we frame rate dependant, if so use Delta time as Frames per sec increase.
 			if ( _FrameRateDependant )
@@ -91,11 +91,11 @@ public class PostEntryScale : PostEntryAnimation {
 	{
 		// While this is set, Update does not advance mfTime, so the animation resumes from where
 		// it stopped.
-		mIsPased = true;
+		mIsPaused = true;
 	}
 	
 	void Resume()
 	{
-		mIsPased = false;
+		mIsPaused = false;
 	}
 }
