@@ -44,8 +44,7 @@ public class BBGameManager : MonoBehaviour {
         sv3Temp.y = _Basket.position.y;
         mv3BasketCutOff = _Basket.position - sv3Temp;
 
-        Vector3 sv3Dir = _Controller.position;
-        sv3Dir = _Basket.position - _Controller.position;
+        Vector3 sv3Dir = _Basket.position - _Controller.position;
         sv3Dir.y = 0f;
         // Zeroing y keeps the controller level while it faces the basket.
         _Controller.forward = sv3Dir;
@@ -73,8 +72,7 @@ public class BBGameManager : MonoBehaviour {
     }
 
     public void ActivateControl() {
-        Vector3 sv3Dir = _Controller.position;
-        sv3Dir = _Basket.position - _Controller.position;
+        Vector3 sv3Dir = _Basket.position - _Controller.position;
         sv3Dir.y = 0f;
         _Controller.forward = sv3Dir;
 
@@ -105,7 +103,6 @@ public class BBGameManager : MonoBehaviour {
                                         _Basket.position);
 
         // The basket has just moved, so the controller is aimed again.
-        sv3Dir = _Controller.position;
         sv3Dir = _Basket.position - _Controller.position;
         sv3Dir.y = 0f;
         _Controller.forward = sv3Dir;

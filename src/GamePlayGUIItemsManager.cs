@@ -59,14 +59,12 @@ public class GamePlayGUIItemsManager : GUIItemsManager
             _LifeBar3Active.gameObject.SetActive(false);
 
             _TimerBG.gameObject.SetActive(true);
-            _TimerBG.gameObject.SetActive(true);
             _TimeValue.gameObject.SetActive(true);
 
             mbIsArcadeMode = true;
         }
         else
         {
-            _TimerBG.gameObject.SetActive(false);
             _TimerBG.gameObject.SetActive(false);
             _TimeValue.gameObject.SetActive(false);
 
@@ -154,7 +152,7 @@ public class GamePlayGUIItemsManager : GUIItemsManager
     public void UpdateDisplayValues()
     {
         _ScoreValue.guiText.text = mScoreHandler._TotalScore + string.Empty;
-        _MultiplierValue.guiText.text = "X " + mScoreHandler.miScoreMultiplier + string.Empty;
+        _MultiplierValue.guiText.text = "X " + mScoreHandler.miScoreMultiplier;
     }
 
 	/// <summary>

@@ -17,16 +17,15 @@ namespace GalriRel
 			pInclinedPlaneDir = pInclinedPlaneDir.normalized;
 			float InclinedRangeCosineAngleGravity = InclinedRange * pGravity * Mathf.Cos (Mathf.Deg2Rad * pInclinedPlaneAngle);
 			InclinedRangeCosineAngleGravity *= Mathf.Cos (Mathf.Deg2Rad * pInclinedPlaneAngle);
-			float num = 0f;
-			num = Mathf.Sin ((Mathf.Deg2Rad * (2f * pProjectileAngleFrmPlane + pInclinedPlaneAngle)));
-			num -= Mathf.Sin ((Mathf.Deg2Rad * pInclinedPlaneAngle));
+			float sineDifference = Mathf.Sin ((Mathf.Deg2Rad * (2f * pProjectileAngleFrmPlane + pInclinedPlaneAngle)));
+			sineDifference -= Mathf.Sin ((Mathf.Deg2Rad * pInclinedPlaneAngle));
 			// The direction is tilted up from the plane by the launch angle; the sign of
 			// pNormalAxis decides which way it tilts.
 			pInclinedPlaneDir = (Quaternion.AngleAxis (pProjectileAngleFrmPlane, -pNormalAxis) * pInclinedPlaneDir.normalized);
-			// Abs stops Sqrt from returning NaN when num is negative. A num of zero, for example a
-			// launch angle of 0, gives an infinite speed.
-			float num2 = Mathf.Sqrt (Mathf.Abs (InclinedRangeCosineAngleGravity / num));
-			return num2 * pInclinedPlaneDir;
+			// Abs stops Sqrt from returning NaN when sineDifference is negative. A sineDifference
+			// of zero, for example a launch angle of 0, gives an infinite speed.
+			float speed = Mathf.Sqrt (Mathf.Abs (InclinedRangeCosineAngleGravity / sineDifference));
+			return speed * pInclinedPlaneDir;
 		}
 	}	
 }
