@@ -6,30 +6,30 @@ namespace GalriRel
 
 		#region Maths Function
 
-		public static Vector3 VectorCorrection(Vector3 PCurrentV3, 
-			Vector3 PTowardsV3,
+		public static Vector3 VectorCorrection(Vector3 pCurrentV3, 
+			Vector3 pTowardsV3,
 			Vector3 pNormal, 
 			float pCorrectionFactor)
 		{
 			Vector3 V3;
-			if (PCurrentV3.Equals (PTowardsV3)) 
+			if (pCurrentV3.Equals (pTowardsV3)) 
 			{
-				V3 = PTowardsV3;
+				V3 = pTowardsV3;
 			}
 			else 
 			{
-				float angle = Vector3.Angle (PCurrentV3, PTowardsV3);
+				float angle = Vector3.Angle (pCurrentV3, pTowardsV3);
 				// Turns by a fraction of the gap: a factor of 0.5 on a 90° gap turns 45°.
 				angle *= pCorrectionFactor;
 
 				// The side of pNormal the cross product lies on decides the turning direction.
 				// Parallel or opposite vectors give a zero cross product and turn about -pNormal.
-				if (Vector3.Dot (Vector3.Cross (PCurrentV3, PTowardsV3), pNormal) > 0) {
-					PCurrentV3 = Quaternion.AngleAxis (angle, pNormal) * PCurrentV3;
+				if (Vector3.Dot (Vector3.Cross (pCurrentV3, pTowardsV3), pNormal) > 0) {
+					pCurrentV3 = Quaternion.AngleAxis (angle, pNormal) * pCurrentV3;
 				} else {
-					PCurrentV3 = Quaternion.AngleAxis (angle, -pNormal) * PCurrentV3;
+					pCurrentV3 = Quaternion.AngleAxis (angle, -pNormal) * pCurrentV3;
 				}
-				V3 = PCurrentV3;
+				V3 = pCurrentV3;
 			}
 			return V3;
 		}

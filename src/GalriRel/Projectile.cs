@@ -10,12 +10,12 @@ namespace GalriRel
 			Vector3 pNormalAxis,
 			float pInclinedPlaneAngle, 
 			float pProjectileAngleFrmPlane,  
-			float InclinedRange, 
+			float pInclinedRange, 
 			float pGravity)
 		{
 			pNormalAxis = pNormalAxis.normalized;
 			pInclinedPlaneDir = pInclinedPlaneDir.normalized;
-			float InclinedRangeCosineAngleGravity = InclinedRange * pGravity * Mathf.Cos (Mathf.Deg2Rad * pInclinedPlaneAngle);
+			float InclinedRangeCosineAngleGravity = pInclinedRange * pGravity * Mathf.Cos (Mathf.Deg2Rad * pInclinedPlaneAngle);
 			InclinedRangeCosineAngleGravity *= Mathf.Cos (Mathf.Deg2Rad * pInclinedPlaneAngle);
 			float sineDifference = Mathf.Sin ((Mathf.Deg2Rad * (2f * pProjectileAngleFrmPlane + pInclinedPlaneAngle)));
 			sineDifference -= Mathf.Sin ((Mathf.Deg2Rad * pInclinedPlaneAngle));
